@@ -1,0 +1,450 @@
+using System;
+
+namespace Startron
+{
+    /// <summary>
+    /// CosmosGenerator class.
+    /// </summary>
+    class CosmosGenerator
+    {
+        private static int systemIndex;
+        private static int gen;
+        private static readonly Random random;
+
+        /// <summary>
+        /// CosmosGenerator static constructor.
+        /// </summary>
+        static CosmosGenerator()
+        {
+            random = new Random();
+        }
+
+        /// <summary>
+        /// Generates cosmos.
+        /// </summary>
+        public static void Generate()
+        {
+            GameState.systems = new System[64];
+
+            systemIndex = 0;
+
+            AddSystem(0, 0, Constant.GEN_NORTH);
+
+            for (gen = 1; gen <= 3; gen++)
+            {
+                AddLinks();
+            }
+
+            GameState.systemCount = systemIndex;
+        }
+
+        /// <summary>
+        /// Add links.
+        /// </summary>
+        private static void AddLinks()
+        {
+            for (int i = systemIndex, j = 0; j < i; j++)
+            {
+                System system = GameState.systems[j];
+
+                if (system.n < 0)
+                {
+                    system.n = AddSystem(system.x, system.y, Constant.GEN_NORTH);
+                    GameState.systems[system.n].s = j;
+                }
+
+                if (system.s < 0)
+                {
+                    system.s = AddSystem(system.x, system.y, Constant.GEN_SOUTH);
+                    GameState.systems[system.s].n = j;
+                }
+
+                if (system.e < 0)
+                {
+                    system.e = AddSystem(system.x, system.y, Constant.GEN_EAST);
+                    GameState.systems[system.e].w = j;
+                }
+
+                if (system.w < 0)
+                {
+                    system.w = AddSystem(system.x, system.y, Constant.GEN_WEST);
+                    GameState.systems[system.w].e = j;
+                }
+            }
+        }
+
+        /// <summary>
+        /// Add system.
+        /// <param name="x">x position</param>
+        /// <param name="y">y position</param>
+        /// <param name="dir">direction</param>
+        /// </summary>
+        private static int AddSystem(int x, int y, short dir)
+        {
+            int lateralOffset;
+            int verticalOffset;
+
+            switch (dir)
+            {
+                case Constant.GEN_EAST:
+                    {
+                        lateralOffset = 5 + random.Next(6);
+                        verticalOffset = random.Next(-1, 1 + 1);
+                    }
+                    break;
+                case Constant.GEN_SOUTH:
+                    {
+                        lateralOffset = random.Next(-1, 1 + 1);
+                        verticalOffset = 5 + random.Next(6);
+                    }
+                    break;
+                case Constant.GEN_WEST:
+                    {
+                        lateralOffset = -5 - random.Next(6);
+                        verticalOffset = random.Next(-1, 1 + 1);
+                    }
+                    break;
+                default:
+                    {
+                        lateralOffset = random.Next(-1, 1 + 1);
+                        verticalOffset = -5 - random.Next(6);
+                    }
+                    break;
+            }
+            
+            GameState.systems[systemIndex] = GenerateSystem(x + lateralOffset * gen, y + verticalOffset * gen);
+
+            systemIndex++;
+
+            return systemIndex - 1;
+        }
+
+        /// <summary>
+        /// Generates a system.
+        /// <param name="x">x position</param>
+        /// <param name="y">y position</param>
+        /// </summary>
+        private static System GenerateSystem(int x, int y)
+        {
+            string name = GenerateSystemName();
+            short type;
+
+            if (random.Next(2) == 0)
+            {
+                switch (random.Next(5))
+                {
+                    case 0:
+                        type = Constant.SYSTEM_TYPE_FIRE;
+                        break;
+                    case 1:
+                        type = Constant.SYSTEM_TYPE_MACHINE;
+                        break;
+                    case 2:
+                        type = Constant.SYSTEM_TYPE_MISC;
+                        break;
+                    case 3:
+                        type = Constant.SYSTEM_TYPE_OCEAN;
+                        break;
+                    case 4:
+                        type = Constant.SYSTEM_TYPE_PSI;
+                        break;
+                    default:
+                        type = Constant.SYSTEM_TYPE_EMPTY;
+                        break;
+                }
+            }
+            else
+            {
+                switch (random.Next(5))
+                {
+                    case 0:
+                        type = Constant.SYSTEM_TYPE_COLLAPSED_PSI;
+                        break;
+                    case 1:
+                        type = Constant.SYSTEM_TYPE_HOSTILE;
+                        break;
+                    case 2:
+                        type = Constant.SYSTEM_TYPE_MARSHLAND;
+                        break;
+                    case 3:
+                        type = Constant.SYSTEM_TYPE_OUTPOST;
+                        break;
+                    case 4:
+                        type = Constant.SYSTEM_TYPE_STAR;
+                        break;
+                    default:
+                        type = Constant.SYSTEM_TYPE_EMPTY;
+                        break;
+                }
+            }
+            
+            System system = new System(name, type, x, y);
+
+            GenerateEntities(system);
+
+            return system;
+        }
+
+        /// <summary>
+        /// Generates system name.
+        /// </summary>
+        private static string GenerateSystemName()
+        {
+            string name = Constant.PREFIXES[random.Next(Constant.PREFIXES.Length)];
+
+            int length = random.Next(1, 3 + 1);
+
+            for (int i = 0; i < length; i++)
+            {
+                name += Constant.SUFFIXES[random.Next(Constant.SUFFIXES.Length)];
+            }
+
+            return name;
+        }
+
+        /// <summary>
+        /// Generates system entities.
+        /// <param name="system">system to generate entities</param>
+        /// </summary>
+        private static void GenerateEntities(System system)
+        {
+            int lastMinor = 0;
+            int lastMajor = 0;
+            int distance = 0;
+
+            int num = random.Next(12);
+            system.entities = new Entity[num];
+
+            for (int i = 0; i < num; i++)
+            {
+                string entityName = Text.GetText("invalid");
+                short entityType = Constant.ENTITY_TYPE_INVALID;
+
+                int rand = random.Next(94);
+
+                if (rand < 60)
+                {
+                    entityName = Text.GetText("rocks");
+                    entityType = Constant.ENTITY_TYPE_ROCK;
+                    distance = random.Next(40, 60);
+                }
+                else if (rand < 70)
+                {
+                    entityName = Text.GetText("material");
+                    entityType = Constant.ENTITY_TYPE_MATERIAL;
+                    distance = random.Next(40, 100);
+                }
+                else if (rand < 80)
+                {
+                    lastMinor++;
+                    entityName = system.name + " " + Text.GetText("minor") + " " + lastMinor;
+                    entityType = Constant.ENTITY_TYPE_MOON;
+                    distance = random.Next(30, 80);
+                }
+                else if (rand < 85)
+                {
+                    lastMajor++;
+                    entityName = system.name + " " + lastMajor;
+                    entityType = Constant.ENTITY_TYPE_PLANET;
+                    distance = random.Next(40, 90);
+                }
+                else if (rand < 90)
+                {
+                    lastMajor++;
+                    entityName = system.name + " " + lastMajor;
+                    entityType = Constant.ENTITY_TYPE_GAS_GIANT;
+                    distance = random.Next(40, 90);
+                }
+                else if (rand < 92)
+                {
+                    entityName = GenerateVesselName();
+                    entityType = Constant.ENTITY_TYPE_VESSEL;
+                    distance = random.Next(40, 100);
+                }
+                else if (rand < 94)
+                {
+                    entityName = GenerateStationName(system);
+                    entityType = Constant.ENTITY_TYPE_STATION;
+                    distance = random.Next(80, 110);
+                }
+
+                system.entities[i] = new Entity(entityName, entityType, distance, random.Next(360));
+
+                switch (system.entities[i].type)
+                {
+                    case Constant.ENTITY_TYPE_ROCK:
+                        GenerateRocksMap(system.entities[i]);
+                        break;
+                    case Constant.ENTITY_TYPE_MOON:
+                        GenerateMoonMap(system.entities[i]);
+                        break;
+                    case Constant.ENTITY_TYPE_PLANET:
+                        GeneratePlanetMap(system.entities[i]);
+                        break;
+                    case Constant.ENTITY_TYPE_STATION:
+                        GenerateStationMap(system.entities[i]);
+                        break;
+                }
+            }
+        }
+
+        /// <summary>
+        /// Generates rock map.
+        /// <param name="entity">entity to generate map</param>
+        /// </summary>
+        private static void GenerateRocksMap(Entity entity)
+        {
+            for (int mapX = 0; mapX < 64; mapX++)
+            {
+                for (int mapY = 0; mapY < 32; mapY++)
+                {
+                    if (random.Next(25) == 0)
+                    {
+                        entity.map[mapX, mapY] = Constant.ENTITY_MAP_FILLED;
+                    }
+                }
+            }
+        }
+
+        /// <summary>
+        /// Generates moon map.
+        /// <param name="entity">entity to generate map</param>
+        /// </summary>
+        private static void GenerateMoonMap(Entity entity)
+        {
+            int moonX = 32;
+            int moonY = 16;
+
+            for (int i = 0; i < 360; i++)
+            {
+                for (int j = 1; j < 32; j++)
+                {
+                    int x = (int)(Math.Sin(i * Constant.DEG_TO_RAD) * j);
+                    int y = (int)(-Math.Cos(i * Constant.DEG_TO_RAD) * j * Constant.ASPECT_RATIO);
+
+                    entity.map[moonX + x, moonY + y] = Constant.ENTITY_MAP_FILLED;
+                }
+            }
+
+            moonX = 64 + moonX; // 96
+
+            for (int i = 0; i < 360; i++)
+            {
+                for (int j = 1; j < 32; j++)
+                {
+                    int x = (int)(Math.Sin(i * Constant.DEG_TO_RAD) * j);
+                    int y = (int)(-Math.Cos(i * Constant.DEG_TO_RAD) * j * Constant.ASPECT_RATIO);
+
+                    entity.map[moonX + x, moonY + y] = Constant.ENTITY_MAP_FILLED;
+                }
+            }
+
+            entity.map[moonX, moonY] = Constant.ENTITY_MAP_FILLED;
+        }
+
+        /// <summary>
+        /// Generates planet map.
+        /// <param name="entity">entity to generate map</param>
+        /// </summary>
+        private static void GeneratePlanetMap(Entity entity)
+        {
+            int planetX = 64;
+            int planetY = 32;
+
+            for (int i = 0; i < 360; i++)
+            {
+                for (int j = 1; j < 64; j++)
+                {
+                    int x = (int)(Math.Sin(i * Constant.DEG_TO_RAD) * j);
+                    int y = (int)(-Math.Cos(i * Constant.DEG_TO_RAD) * j * Constant.ASPECT_RATIO);
+
+                    entity.map[planetX + x, planetY + y] = Constant.ENTITY_MAP_FILLED;
+                }
+            }
+
+            planetX = 128 + planetX; // 192
+
+            for (int i = 0; i < 360; i++)
+            {
+                for (int j = 1; j < 64; j++)
+                {
+                    int x = (int)(Math.Sin(i * Constant.DEG_TO_RAD) * j);
+                    int y = (int)(-Math.Cos(i * Constant.DEG_TO_RAD) * j * Constant.ASPECT_RATIO);
+
+                    entity.map[planetX + x, planetY + y] = Constant.ENTITY_MAP_FILLED;
+                }
+            }
+
+            entity.map[planetX, planetY] = Constant.ENTITY_MAP_FILLED;
+        }
+
+        /// <summary>
+        /// Generates station map.
+        /// <param name="entity">entity to generate map</param>
+        /// </summary>
+        private static void GenerateStationMap(Entity entity)
+        {
+            for (int mapX = 0; mapX < 32; mapX++)
+            {
+                for (int mapY = 0; mapY < 16; mapY++)
+                {
+                    if (random.Next(3) == 0)
+                    {
+                        entity.map[mapX, mapY] = Constant.ENTITY_MAP_FILLED;
+                    }
+                }
+            }
+        }
+
+        /// <summary>
+        /// Generates vessel name.
+        /// </summary>
+        private static string GenerateVesselName()
+        {
+            string name = Constant.VESSEL_TITLES[random.Next(Constant.VESSEL_TITLES.Length)];
+
+            name += Constant.VESSEL_PREFIXES[random.Next(Constant.VESSEL_PREFIXES.Length)];
+
+            int length = random.Next(1, 2);
+
+            for (int i = 0; i < length; i++)
+            {
+                name += Constant.VESSEL_SUFFIXES[random.Next(Constant.VESSEL_SUFFIXES.Length)];
+            }
+
+            return name;
+        }
+
+        /// <summary>
+        /// Generates station name.
+        /// </summary>
+        private static string GenerateStationName(System system)
+        {
+            string name;
+
+            switch (random.Next(6))
+            {
+                case 0:
+                    name = system.name + " " + Text.GetText("nameStation");
+                    break;
+                case 1:
+                    name = system.name + " " + Text.GetText("namePlatform");
+                    break;
+                case 2:
+                    name = system.name + " " + Text.GetText("nameOutpost");
+                    break;
+                case 3:
+                    name = system.name + " " + Text.GetText("nameBase");
+                    break;
+                case 4:
+                    name = system.name + " " + Text.GetText("nameArray");
+                    break;
+                default:
+                    name = system.name + " " + Text.GetText("nameConstruct");
+                    break;
+            }
+
+            return name;
+        }
+    }
+}

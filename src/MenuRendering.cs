@@ -1,0 +1,70 @@
+namespace Startron
+{
+    /// <summary>
+    /// Menu Rendering class.
+    /// </summary>
+    class MenuRendering
+    {
+        private static readonly byte[,] stars = GameUtil.GenerateStarField(GameState.screenWidth, GameState.screenHeight);
+
+        /// <summary>
+        /// Draws all menu information to the console.
+        /// </summary>
+        public static void Draw() 
+        {
+            DrawBackground();
+            DrawMenu();
+        }
+
+        /// <summary>
+        /// Draws stars.
+        /// </summary>
+        private static void DrawBackground()
+        {
+            for (short x = 0; x < GameState.screenWidth; x++)
+            {
+                for (short y = 0; y < GameState.screenHeight; y++)
+                {
+                    if (stars[x, y] > 0)
+                    {
+                        int finalX = 50 + x + GameState.menuStarsX;
+
+                        while (finalX < 0)
+                        {
+                            finalX += GameState.screenWidth;
+                        }
+
+                        while (finalX >= GameState.screenWidth)
+                        {
+                            finalX -= GameState.screenWidth;
+                        }
+
+                        DrawApi.DrawCharacter(stars[x, y] == 1 ? 15 : stars[x, y] == 2 ? 7 : 8, 0, Constant.STAR_CHAR, finalX, y);
+                    }
+                }
+            }
+        }
+
+        /// <summary>
+        /// Draws menu.
+        /// </summary>
+        private static void DrawMenu()
+        {
+            // Top border
+            DrawApi.DrawBox(10, GameState.midScreenX - 20, 10, GameState.midScreenX + 20, 10);
+
+            // Header
+            DrawApi.DrawLifted(Text.GetText("title"), 5, GameState.midScreenX, 13);
+
+            // Menu
+            DrawApi.DrawLifted(Text.GetText("play"), 3, GameState.midScreenX, 19);
+            DrawApi.DrawLifted(Text.GetText("generate"), 3, GameState.midScreenX, 23);
+
+            // Footer
+            DrawApi.DrawLifted(Text.GetText("credits"), 3, GameState.midScreenX, GameState.screenHeight - 13);
+
+            // Bottom border
+            DrawApi.DrawBox(10, GameState.midScreenX - 20, GameState.screenHeight - 10, GameState.midScreenX + 20, GameState.screenHeight - 10);
+        }
+    }
+}

@@ -1,0 +1,12 @@
+using System;
+
+namespace Startron
+{
+    class SystemUtil
+    {
+        public static long GetMillis()
+        {
+            return DateTime.Now.Ticks / TimeSpan.TicksPerMillisecond;
+        }
+    }
+}
