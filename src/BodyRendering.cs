@@ -52,7 +52,7 @@ namespace Startron
                             finalY -= GameState.screenHeight;
                         }
 
-                        DrawApi.DrawCharacter(stars[x, y] == 1 ? 15 : stars[x, y] == 2 ? 7 : 8, 0, '.', finalX, finalY);
+                        DrawApi.DrawCharacter(stars[x, y] == 1 ? Colour.WHITE : stars[x, y] == 2 ? Colour.LIGHT_GREY : Colour.DARK_GREY, 0, '.', finalX, finalY);
                     }
                 }
             }

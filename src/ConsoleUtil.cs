@@ -105,6 +105,28 @@ namespace Startron {
         [DllImport("user32")]
 		static extern bool SetWindowPos(IntPtr hWnd, IntPtr hWndInsertAfter, int x, int y, int cx, int cy, int flags);
         
+        public static void SetupConsole(string title, short width, short height, int x, int y) {
+			Console.Title = title;
+			SetConsoleOutputCP(65001);
+			SetConsoleCP(65001);
+			IntPtr inputHandle = GetStdHandle(STD_INPUT_HANDLE);
+			uint mode;
+			GetConsoleMode(inputHandle, out mode);
+			SetConsoleMode(inputHandle, (mode & ~FLAG_QUICK_EDIT) | FLAG_EXTENDED);
+			IntPtr consoleWindow = GetConsoleWindow();
+			IntPtr systemMenu = GetSystemMenu(consoleWindow, false);
+			DeleteMenu(systemMenu, FLAG_SIZE, FLAG_COMMAND);
+			DeleteMenu(systemMenu, FLAG_MAXIMIZE, FLAG_COMMAND);
+			SetWindowPos(consoleWindow, IntPtr.Zero, x, y, 0, 0, SWP_NOZORDER | SWP_NOACTIVATE);
+			fileHandle = CreateFile("CONOUT$", FILE_ACCESS, 2, IntPtr.Zero, FileMode.Open, 0, IntPtr.Zero);
+			screenWidth = width;
+			screenHeight = height;
+			bufferedChars = new BufferedChar[width * height];
+			screenMax = new Coord(width, height);
+			screenMin = new Coord(0, 0);
+			writeRegion = new WriteRegion { Left = 0, Top = 0, Right = (short) (width - 1), Bottom = (short) (height - 1) };
+		}
+		
         public static void RenderScreen(ColouredChar[,] screen) {
         	for (int I = 0; I < bufferedChars.Length; I++) {
         		short x = (short) (I % screenWidth);

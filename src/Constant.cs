@@ -28,25 +28,25 @@ namespace Startron
         public const byte TIL_DWELLING = 21;
         public const byte TIL_ROAD = 22;  
 
-        public const short MODE_EXIT = 0;
+        public const short MODE_QUIT = 0;
         public const short MODE_MENU = 1;
-        public const short MODE_GAME = 2;
+        public const short MODE_GAMEPLAY = 2;
 
         public const short SCREEN_WIDTH = 120;
         public const short SCREEN_HEIGHT = 60;
         public const short BACK_OFFSET = 4;
         public const short HIGHLIGHT = 1;
 
-        public const short COSMOS = 0;
-        public const short SYSTEM = 1;
-        public const short BODY = 2;
+        public const short VIEW_COSMOS = 0;
+        public const short VIEW_SYSTEM = 1;
+        public const short VIEW_BODY = 2;
         public const short MENU_STAR_SPEED = 30;
 
         public const short NOTHING = 0;
-        public const short NORTH = 0;
-        public const short EAST = 1;
-        public const short SOUTH = 2;
-        public const short WEST = 3;
+        public const short GEN_NORTH = 0;
+        public const short GEN_EAST = 1;
+        public const short GEN_SOUTH = 2;
+        public const short GEN_WEST = 3;
 
         public const short RED_SUN_RADIUS = 10;
         public const short YELLOW_SUN_RADIUS = 5;
@@ -119,13 +119,16 @@ namespace Startron
         public static readonly Dictionary<short, char> ENTITY_CHARACTERS = 
             new Dictionary<short, char>();
 
-        public const short ENT_ROCKS = 1;
-        public const short ENT_MOON = 2;
-        public const short ENT_PLANET = 3;
-        public const short ENT_GAS_GIANT = 4;
-        public const short ENT_MATERIAL = 5;
-        public const short ENT_SHIP = 6;
-        public const short ENT_STATION = 7;
+        public const short ENTITY_TYPE_ROCK = 1;
+        public const short ENTITY_TYPE_MOON = 2;
+        public const short ENTITY_TYPE_PLANET = 3;
+        public const short ENTITY_TYPE_GAS_GIANT = 4;
+        public const short ENTITY_TYPE_MATERIAL = 5;
+        public const short ENTITY_TYPE_VESSEL = 6;
+        public const short ENTITY_TYPE_STATION = 7;
+        public const short ENTITY_DUST_RING = 8;
+        public const short ENTITY_DEBRIS_RING = 9;
+        public const short ENTITY_GLOBULAR_RING = 10;
 
         public const short RES_ORGANICS = 1;
         public const short RES_OXORINE = 2;
@@ -149,7 +152,45 @@ namespace Startron
         public const int SCREEN_X = 400;
         public const int SCREEN_Y = 40;
 
-        public const double RAD_VALD = Math.PI / 180;
+        public const double DEG_TO_RAD = Math.PI / 180;
+        public const double ASPECT_RATIO = 0.5;
+
+        public const char STAR_CHAR = '.';
+        public const char PLAYER_CHAR = '▲';
+        public const char PATH_CHAR = '·';
+        public const byte DRAW_TILE_VISIBLE = 1;
+
+        public const short SYSTEM_TYPE_EMPTY = 0;
+        public const short SYSTEM_TYPE_COLLAPSED_PSI = 1;
+        public const short SYSTEM_TYPE_FIRE = 2;
+        public const short SYSTEM_TYPE_HOSTILE = 3;
+        public const short SYSTEM_TYPE_MACHINE = 4;
+        public const short SYSTEM_TYPE_MARSHLAND = 5;
+        public const short SYSTEM_TYPE_MISC = 6;
+        public const short SYSTEM_TYPE_OCEAN = 7;
+        public const short SYSTEM_TYPE_OUTPOST = 8;
+        public const short SYSTEM_TYPE_PSI = 9;
+        public const short SYSTEM_TYPE_STAR = 10;
+
+        public const char SYMBOL_SYSTEM_EMPTY = ' ';
+        public const char SYMBOL_SYSTEM_COLLAPSED_PSI = 'Ψ';
+        public const char SYMBOL_SYSTEM_FIRE = '☼';
+        public const char SYMBOL_SYSTEM_HOSTILE = '×';
+        public const char SYMBOL_SYSTEM_MACHINE = '╬';
+        public const char SYMBOL_SYSTEM_MARSHLAND = '§';
+        public const char SYMBOL_SYSTEM_MISC = '○';
+        public const char SYMBOL_SYSTEM_OCEAN = '≈';
+        public const char SYMBOL_SYSTEM_OUTPOST = '±';
+        public const char SYMBOL_SYSTEM_PSI = 'Ψ';
+        public const char SYMBOL_SYSTEM_STAR = '☼';
+
+        public const char SYMBOL_ENTITY_ROCK = ';';
+        public const char SYMBOL_ENTITY_MOON = '•';
+        public const char SYMBOL_ENTITY_PLANET = '○';
+        public const char SYMBOL_ENTITY_GAS_GIANT = 'Φ';
+        public const char SYMBOL_ENTITY_MATERIAL = '■';
+        public const char SYMBOL_ENTITY_VESSEL = '±';
+        public const char SYMBOL_ENTITY_STATION = '╬';
 
         static Constant()
         {
@@ -164,13 +205,13 @@ namespace Startron
             SYSTEM_CHARACTERS.Add(SYS_BLACK_HOLE, '•');
             SYSTEM_CHARACTERS.Add(SYS_WORM_HOLE, 'Θ');
 
-            ENTITY_CHARACTERS.Add(ENT_ROCKS, ';');
-            ENTITY_CHARACTERS.Add(ENT_MOON, '•');
-            ENTITY_CHARACTERS.Add(ENT_PLANET, '○');
-            ENTITY_CHARACTERS.Add(ENT_GAS_GIANT, 'Φ');
-            ENTITY_CHARACTERS.Add(ENT_MATERIAL, '■');
-            ENTITY_CHARACTERS.Add(ENT_SHIP, '±');
-            ENTITY_CHARACTERS.Add(ENT_STATION, '╬');
+            ENTITY_CHARACTERS.Add(ENTITY_TYPE_ROCK, ';');
+            ENTITY_CHARACTERS.Add(ENTITY_TYPE_MOON, '•');
+            ENTITY_CHARACTERS.Add(ENTITY_TYPE_PLANET, '○');
+            ENTITY_CHARACTERS.Add(ENTITY_TYPE_GAS_GIANT, 'Φ');
+            ENTITY_CHARACTERS.Add(ENTITY_TYPE_MATERIAL, '■');
+            ENTITY_CHARACTERS.Add(ENTITY_TYPE_VESSEL, '±');
+            ENTITY_CHARACTERS.Add(ENTITY_TYPE_STATION, '╬');
         }
     }
 }

@@ -134,22 +134,22 @@ namespace Startron
                 switch (random.Next(5))
                 {
                     case 0:
-                        type = Constant.SYSTEM_TYPE_FIRE;
+                        type = Constant.SYS_RED_SUN;
                         break;
                     case 1:
-                        type = Constant.SYSTEM_TYPE_MACHINE;
+                        type = Constant.SYS_YELLOW_SUN;
                         break;
                     case 2:
-                        type = Constant.SYSTEM_TYPE_MISC;
+                        type = Constant.SYS_BLUE_SUN;
                         break;
                     case 3:
-                        type = Constant.SYSTEM_TYPE_OCEAN;
+                        type = Constant.SYS_WHITE_SUN;
                         break;
                     case 4:
-                        type = Constant.SYSTEM_TYPE_PSI;
+                        type = Constant.SYS_BROWN_SUN;
                         break;
                     default:
-                        type = Constant.SYSTEM_TYPE_EMPTY;
+                        type = Constant.NOTHING;
                         break;
                 }
             }
@@ -158,22 +158,22 @@ namespace Startron
                 switch (random.Next(5))
                 {
                     case 0:
-                        type = Constant.SYSTEM_TYPE_COLLAPSED_PSI;
+                        type = Constant.SYS_BINARY;
                         break;
                     case 1:
-                        type = Constant.SYSTEM_TYPE_HOSTILE;
+                        type = Constant.SYS_NEUTRON;
                         break;
                     case 2:
-                        type = Constant.SYSTEM_TYPE_MARSHLAND;
+                        type = Constant.SYS_NEBULA;
                         break;
                     case 3:
-                        type = Constant.SYSTEM_TYPE_OUTPOST;
+                        type = Constant.SYS_BLACK_HOLE;
                         break;
                     case 4:
-                        type = Constant.SYSTEM_TYPE_STAR;
+                        type = Constant.SYS_WORM_HOLE;
                         break;
                     default:
-                        type = Constant.SYSTEM_TYPE_EMPTY;
+                        type = Constant.NOTHING;
                         break;
                 }
             }
@@ -218,7 +218,7 @@ namespace Startron
             for (int i = 0; i < num; i++)
             {
                 string entityName = Text.GetText("invalid");
-                short entityType = Constant.ENTITY_TYPE_INVALID;
+                short entityType = Constant.NOTHING;
 
                 int rand = random.Next(94);
 
@@ -300,7 +300,7 @@ namespace Startron
                 {
                     if (random.Next(25) == 0)
                     {
-                        entity.map[mapX, mapY] = Constant.ENTITY_MAP_FILLED;
+                        entity.map[mapX, mapY] = Constant.TIL_ROCK;
                     }
                 }
             }
@@ -322,7 +322,7 @@ namespace Startron
                     int x = (int)(Math.Sin(i * Constant.DEG_TO_RAD) * j);
                     int y = (int)(-Math.Cos(i * Constant.DEG_TO_RAD) * j * Constant.ASPECT_RATIO);
 
-                    entity.map[moonX + x, moonY + y] = Constant.ENTITY_MAP_FILLED;
+                    entity.map[moonX + x, moonY + y] = Constant.TIL_ROCK;
                 }
             }
 
@@ -335,11 +335,11 @@ namespace Startron
                     int x = (int)(Math.Sin(i * Constant.DEG_TO_RAD) * j);
                     int y = (int)(-Math.Cos(i * Constant.DEG_TO_RAD) * j * Constant.ASPECT_RATIO);
 
-                    entity.map[moonX + x, moonY + y] = Constant.ENTITY_MAP_FILLED;
+                    entity.map[moonX + x, moonY + y] = Constant.TIL_ROCK;
                 }
             }
 
-            entity.map[moonX, moonY] = Constant.ENTITY_MAP_FILLED;
+            entity.map[moonX, moonY] = Constant.TIL_ROCK;
         }
 
         /// <summary>
@@ -358,7 +358,7 @@ namespace Startron
                     int x = (int)(Math.Sin(i * Constant.DEG_TO_RAD) * j);
                     int y = (int)(-Math.Cos(i * Constant.DEG_TO_RAD) * j * Constant.ASPECT_RATIO);
 
-                    entity.map[planetX + x, planetY + y] = Constant.ENTITY_MAP_FILLED;
+                    entity.map[planetX + x, planetY + y] = Constant.TIL_ROCK;
                 }
             }
 
@@ -371,11 +371,11 @@ namespace Startron
                     int x = (int)(Math.Sin(i * Constant.DEG_TO_RAD) * j);
                     int y = (int)(-Math.Cos(i * Constant.DEG_TO_RAD) * j * Constant.ASPECT_RATIO);
 
-                    entity.map[planetX + x, planetY + y] = Constant.ENTITY_MAP_FILLED;
+                    entity.map[planetX + x, planetY + y] = Constant.TIL_ROCK;
                 }
             }
 
-            entity.map[planetX, planetY] = Constant.ENTITY_MAP_FILLED;
+            entity.map[planetX, planetY] = Constant.TIL_ROCK;
         }
 
         /// <summary>
@@ -390,7 +390,7 @@ namespace Startron
                 {
                     if (random.Next(3) == 0)
                     {
-                        entity.map[mapX, mapY] = Constant.ENTITY_MAP_FILLED;
+                        entity.map[mapX, mapY] = Constant.TIL_ROCK;
                     }
                 }
             }

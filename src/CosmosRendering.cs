@@ -5,7 +5,7 @@ namespace Startron
     /// <summary>
     /// CosmosRendering class.
     /// </summary>
-    class CosmosRendering
+    class CosmosRenderingOld
     {
         // Generated once on load
         private static readonly byte[,] path = GeneratePath();
@@ -75,7 +75,7 @@ namespace Startron
                 finalY += GameState.screenHeight / 2;
 
                 byte color = 8;
-                short character = Constant.SYMBOL_SYSTEM_EMPTY;
+                char character = Constant.SYMBOL_SYSTEM_EMPTY;
 
                 switch (system.type)
                 {

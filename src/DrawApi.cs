@@ -77,6 +77,16 @@ namespace Startron {
       }
     }
 
+    public static void DrawTextAlt(string text, short frontColour, short backColour, int xStart, int yStart) {
+      for (int i = 0; i < text.Length; i++) {
+        DrawApi.DrawCharacter(frontColour, backColour, text[i], xStart + i, yStart);
+      }
+    }
+
+    public static void DrawLifted(string text, short colour, int x, int y) {
+      DrawApi.DrawButton(text, colour, x - text.Length / 2 - 1, y);
+    }
+
     public static void DrawBox(short colour, int xStart, int yStart, int xEnd, int yEnd) {
       for (int x = xStart; x < xEnd; x++) {
         for (int y = yStart ; y < yEnd; y ++) {

@@ -73,7 +73,7 @@ namespace Startron
                         escapeKey = true;
                         break;
                     default:
-                        if (Console.CapsLock && Console.NumberLock)
+                        if (OperatingSystem.IsWindows() && Console.CapsLock && Console.NumberLock)
                         {
                             Console.WriteLine(info.KeyChar);
                         }

@@ -3,7 +3,7 @@ namespace Startron
     /// <summary>
     /// Menu Rendering class.
     /// </summary>
-    class MenuRendering
+    class MenuRenderingOld
     {
         private static readonly byte[,] stars = GameUtil.GenerateStarField(GameState.screenWidth, GameState.screenHeight);
 
@@ -39,7 +39,7 @@ namespace Startron
                             finalX -= GameState.screenWidth;
                         }
 
-                        DrawApi.DrawCharacter(stars[x, y] == 1 ? 15 : stars[x, y] == 2 ? 7 : 8, 0, Constant.STAR_CHAR, finalX, y);
+                        DrawApi.DrawCharacter(stars[x, y] == 1 ? Colour.WHITE : stars[x, y] == 2 ? Colour.LIGHT_GREY : Colour.DARK_GREY, 0, Constant.STAR_CHAR, finalX, y);
                     }
                 }
             }

@@ -37,46 +37,46 @@ namespace Startron {
       int x = 0 - GameState.systemPosX + GameState.midScreenX;
       int y = 0 - GameState.systemPosY + GameState.midScreenY;
       switch (GameState.systems[GameState.inSystem].type) {
-        case Constant.SYSTEM_RED_GIANT:
+        case Constant.SYS_RED_SUN:
         default: {
           DrawApi.DrawCircle(Colour.RED, Colour.RED, x, y, 10, '█');
           break;
         }
-        case Constant.SYSTEM_RED_SUPER_GIANT: {
+        case Constant.SYS_YELLOW_SUN: {
           DrawApi.DrawCircle(Colour.GOLD, Colour.GOLD, x, y, 5, '█');
           break;
         }
-        case Constant.SYSTEM_BLUE_GIANT: {
+        case Constant.SYS_BLUE_SUN: {
           DrawApi.DrawCircle(Colour.TEAL, Colour.TEAL, x, y, 9, '█');
           break;
         }
-        case Constant.SYSTEM_BLUE_SUPER_GIANT: {
+        case Constant.SYS_WHITE_SUN: {
           DrawApi.DrawCircle(Colour.WHITE, Colour.WHITE, x, y, 5, '█');
           break;
         }
-        case Constant.SYSTEM_NEUTRON: {
+        case Constant.SYS_BROWN_SUN: {
           DrawApi.DrawCircle(Colour.BEIGE, Colour.BEIGE, x, y, 3, '█');
           break;
         }
-        case Constant.SYSTEM_BINARY_STARS: {
+        case Constant.SYS_BINARY: {
           DrawApi.DrawCircle(Colour.GOLD, Colour.GOLD, x - 3, y - 3, 5, '█');
 		  DrawApi.DrawCircle(Colour.GOLD, Colour.GOLD, x + 3, y + 3, 5, '█');
           break;
         }
-		case Constant.SYSTEM_BINARY_NEUTRON: {
+		case Constant.SYS_NEUTRON: {
           DrawApi.DrawCircle(Colour.WHITE, Colour.WHITE, x, y, 3, '█');
 		  break;
 		}
-		case Constant.SYSTEM_NEBULA: {
+		case Constant.SYS_NEBULA: {
 		  DrawApi.DrawNebula(x, y, 100, 2, 0.1f * (GameState.inSystem % 10));
 		  break;
 		}
-		case Constant.SYSTEM_BLACK_HOLE: {
+		case Constant.SYS_BLACK_HOLE: {
 		  DrawApi.DrawCircle(Colour.DARK_GREY, Colour.DARK_GREY, x, y, 10, '≡');
           DrawApi.DrawCircle(Colour.BLACK, Colour.BLACK, x, y, 9, '█');
           break;
         }
-		case Constant.SYSTEM_WORMHOLE: {
+		case Constant.SYS_WORM_HOLE: {
 		  DrawApi.DrawWormHole(x, y, 10, 2, 0.1f * (GameState.inSystem % 10));
           break;
         }

@@ -5,7 +5,7 @@ namespace Startron
     /// <summary>
     /// SystemRendering class.
     /// </summary>
-    class SystemRendering
+    class SystemRenderingOld
     {
         // Generated only when in system
         private static byte[,] stars;
@@ -92,7 +92,7 @@ namespace Startron
                             finalY -= GameState.screenHeight;
                         }
 
-                        DrawApi.DrawCharacter(stars[x, y] == 1 ? 15 : stars[x, y] == 2 ? 7 : 8, 0, Constant.STAR_CHAR, finalX, finalY);
+                        DrawApi.DrawCharacter(stars[x, y] == 1 ? Colour.WHITE : stars[x, y] == 2 ? Colour.LIGHT_GREY : Colour.DARK_GREY, 0, Constant.STAR_CHAR, finalX, finalY);
                     }
                 }
             }
@@ -112,7 +112,7 @@ namespace Startron
 
                 byte primColour = 8;
                 byte secondColour = 8;
-                short symbol = 0;
+                char symbol = ' ';
 
                 switch (entity.type)
                 {
@@ -185,7 +185,7 @@ namespace Startron
             {
                 byte primColour = 8;
                 byte secondColour = 8;
-                short symbol = 0;
+                char symbol = ' ';
 
                 switch (entity.type)
                 {
