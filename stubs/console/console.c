@@ -15,6 +15,7 @@ typedef struct { uint16_t Char; uint16_t Attributes; } CHAR_INFO;
 static uint32_t consoleMode;
 static int terminal = -1;
 static CHAR_INFO *shown;
+static char *text;
 static int shownWidth, shownHeight;
 
 intptr_t GetConsoleWindow(void) { return 0; } /* a terminal has no window of its own */
@@ -76,18 +77,18 @@ int WriteConsoleOutputW(intptr_t handle, const CHAR_INFO *buffer, COORD size, CO
 	int width = region->Right + 1, height = region->Bottom + 1;
 	if (width != shownWidth || height != shownHeight) {
 		free(shown);
+		free(text);
 		shown = malloc(sizeof *shown * width * height);
-		if (shown == NULL) {
+		text = malloc((size_t) width * height * 32);
+		if (shown == NULL || text == NULL) {
+			shownWidth = 0;
 			return 0;
 		}
 		memset(shown, 0xFF, sizeof *shown * width * height);
 		shownWidth = width;
 		shownHeight = height;
 	}
-	char *text = malloc((size_t) width * height * 32), *out = text;
-	if (text == NULL) {
-		return 0;
-	}
+	char *out = text;
 	int cursorX = -1, cursorY = -1, attributes = -1;
 	for (int y = region->Top; y <= region->Bottom; y++) {
 		for (int x = region->Left; x <= region->Right; x++) {
@@ -118,7 +119,5 @@ int WriteConsoleOutputW(intptr_t handle, const CHAR_INFO *buffer, COORD size, CO
 		}
 		next += n;
 	}
-	int done = next == out;
-	free(text);
-	return done;
+	return next == out;
 }
