@@ -129,7 +129,7 @@ namespace Startron
                 case Constant.ENTITY_TYPE_MOON:
                 case Constant.ENTITY_TYPE_PLANET:
                 {
-                    for (int mapX = 0; mapX < mapSizeXDiv2; mapX++)
+                    for (int mapX = 0; mapX < mapSizeX; mapX++)
                     {
                         for (int mapY = 0; mapY < mapSizeY; mapY++)
                         {

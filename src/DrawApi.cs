@@ -7,7 +7,7 @@ namespace Startron {
     private static ConsoleUtil.ColouredChar[,] screen;
     
     public static void CreateScreen(short newScreenWidth, short newScreenHeight) {
-    	screen = new ConsoleUtil.ColouredChar[120,60];
+    	screen = new ConsoleUtil.ColouredChar[newScreenWidth,newScreenHeight];
       screenWidth = newScreenWidth;
       screenHeight = newScreenHeight;
     }

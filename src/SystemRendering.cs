@@ -243,10 +243,12 @@ namespace Startron
                     two = 12;
                 }
 
-                DrawApi.DrawTextAlt("  ", secondColour, one, GameState.screenWidth - 13, GameState.screenHeight - 8);
-                DrawApi.DrawTextAlt(" " + symbol, secondColour, two, GameState.screenWidth - 12, GameState.screenHeight - 8);
+                int row = GameState.screenHeight - 8 - Array.IndexOf(GameState.systems[GameState.inSystem].entities, entity) * 2;
 
-                DrawApi.DrawText(entity.name, GameState.screenWidth - 12, GameState.screenHeight - 7);
+                DrawApi.DrawTextAlt("  ", secondColour, one, GameState.screenWidth - 13, row);
+                DrawApi.DrawTextAlt(" " + symbol, secondColour, two, GameState.screenWidth - 12, row);
+
+                DrawApi.DrawText(entity.name, GameState.screenWidth - 12, row + 1);
             }
 
             DrawApi.DrawText(Text.GetText("zoomOut"), 1, GameState.screenHeight - 3, 5);

@@ -70,26 +70,26 @@ namespace Startron.Tests
         }
 
         /// <summary>
-        /// Generates until the first system has two entities or more, one a body, and plays.
+        /// Generates until the first system has two entities or more, one a wanted body, and plays.
         /// </summary>
-        private Entity[] PlayASystemWithABody()
+        private Entity[] PlayASystemWithABody(Func<Entity, bool> wanted)
         {
             do
             {
                 Frame(i => i.gKey = true);
             }
-            while (GameState.systems[0].entities.Length < 2 || !GameState.systems[0].entities.Any(IsBody));
+            while (GameState.systems[0].entities.Length < 2 || !GameState.systems[0].entities.Any(wanted));
             Frame(i => i.pKey = true);
             return GameState.systems[0].entities;
         }
 
         /// <summary>
-        /// Zooms into the first system from the cosmos, picks a body and glides to it.
+        /// Zooms into the first system from the cosmos, picks a wanted body and glides to it.
         /// </summary>
-        private Entity GlideToABody(Entity[] entities)
+        private Entity GlideToABody(Entity[] entities, Func<Entity, bool> wanted)
         {
             Frame(i => i.iKey = true);
-            while (!IsBody(entities[GameState.inEntity]))
+            while (!wanted(entities[GameState.inEntity]))
             {
                 Frame(i => i.downKey = true);
             }
@@ -110,6 +110,9 @@ namespace Startron.Tests
 
             Frame(i => i.gKey = true);
             Assert.Equal(Colour.GOLD, BackColourOf("Play"));
+
+            DrawApi.CreateScreen(121, 61);
+            Assert.Contains("Generate cosmos", Frame());
         }
 
         [Fact]
@@ -199,7 +202,7 @@ namespace Startron.Tests
         [Fact]
         public void SystemViewPicksEntitiesThatOrbitAndZoomsIntoABodyOnceClose()
         {
-            Entity[] entities = PlayASystemWithABody();
+            Entity[] entities = PlayASystemWithABody(IsBody);
             Frame(i => i.iKey = true);
             Assert.DoesNotContain(Text.GetText("zoomIn"), Frame());
             Frame(i => i.upKey = true);
@@ -213,20 +216,23 @@ namespace Startron.Tests
             Assert.Equal(Constant.VIEW_COSMOS, GameState.view);
 
             Frame();
-            GlideToABody(entities);
+            GlideToABody(entities, IsBody);
             Assert.Contains(Text.GetText("zoomIn"), Frame());
             Frame(i => i.iKey = true);
             Assert.Equal(Constant.VIEW_BODY, GameState.view);
         }
 
-        [Fact]
-        public void BodyViewDrawsTheMapAndZoomOutReturnsToTheSystem()
+        [Theory]
+        [InlineData(Constant.ENTITY_TYPE_ROCK, Constant.ENTITY_TYPE_STATION)]
+        [InlineData(Constant.ENTITY_TYPE_MOON, Constant.ENTITY_TYPE_PLANET)]
+        public void BodyViewDrawsTheWholeMapAndZoomOutReturnsToTheSystem(short type, short otherType)
         {
-            Entity body = GlideToABody(PlayASystemWithABody());
+            Func<Entity, bool> wanted = entity => entity.type == type || entity.type == otherType;
+            Entity body = GlideToABody(PlayASystemWithABody(wanted), wanted);
             Frame(i => i.iKey = true);
             Frame();
 
-            int width = body.map.GetLength(0) / (body.type == Constant.ENTITY_TYPE_MOON || body.type == Constant.ENTITY_TYPE_PLANET ? 2 : 1);
+            int width = body.map.GetLength(0);
             int left = 60 - body.map.GetLength(0) / 2;
             int top = 30 - body.map.GetLength(1) / 2;
             int tiles = 0;
