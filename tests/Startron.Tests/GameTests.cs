@@ -233,7 +233,7 @@ namespace Startron.Tests
             Frame();
 
             int width = body.map.GetLength(0);
-            int left = 60 - body.map.GetLength(0) / 2;
+            int left = 60 - width / 2;
             int top = 30 - body.map.GetLength(1) / 2;
             int tiles = 0;
             for (int mapX = 0; mapX < width; mapX++)
