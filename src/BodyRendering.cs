@@ -72,32 +72,32 @@ namespace Startron
             {
                 case Constant.ENTITY_TYPE_ROCK:
                 {
-                    mapSizeX = 64;
-                    mapSizeY = 32;
+                    mapSizeX = Constant.MAP_ROCKS_WIDTH;
+                    mapSizeY = Constant.MAP_ROCKS_HEIGHT;
                     mapSizeXDiv2 = mapSizeX / 2;
                     mapSizeYDiv2 = mapSizeY / 2;
                     break;
                 }
                 case Constant.ENTITY_TYPE_MOON:
                 {
-                    mapSizeX = 128;
-                    mapSizeY = 32;
+                    mapSizeX = Constant.MAP_MOON_WIDTH;
+                    mapSizeY = Constant.MAP_MOON_HEIGHT;
                     mapSizeXDiv2 = mapSizeX / 2;
                     mapSizeYDiv2 = mapSizeY / 2;
                     break;
                 }
                 case Constant.ENTITY_TYPE_PLANET:
                 {
-                    mapSizeX = 256;
-                    mapSizeY = 64;
+                    mapSizeX = Constant.MAP_PLANET_WIDTH;
+                    mapSizeY = Constant.MAP_PLANET_HEIGHT;
                     mapSizeXDiv2 = mapSizeX / 2;
                     mapSizeYDiv2 = mapSizeY / 2;
                     break;
                 }
                 case Constant.ENTITY_TYPE_STATION:
                 {
-                    mapSizeX = 32;
-                    mapSizeY = 16;
+                    mapSizeX = Constant.MAP_STATION_WIDTH;
+                    mapSizeY = Constant.MAP_STATION_HEIGHT;
                     mapSizeXDiv2 = mapSizeX / 2;
                     mapSizeYDiv2 = mapSizeY / 2;
                     break;

@@ -24,13 +24,13 @@ namespace Startron
         /// </summary>
         public static void Generate()
         {
-            GameState.systems = new System[64];
+            GameState.systems = new System[Constant.SYSTEM_COUNT];
 
             systemIndex = 0;
 
             AddSystem(0, 0, Constant.GEN_NORTH);
 
-            for (gen = 1; gen <= 3; gen++)
+            for (gen = 1; gen <= Constant.SYSTEM_SPREAD_GENERATIONS; gen++)
             {
                 AddLinks();
             }
@@ -88,26 +88,26 @@ namespace Startron
             {
                 case Constant.GEN_EAST:
                     {
-                        lateralOffset = 5 + random.Next(6);
-                        verticalOffset = random.Next(-1, 1 + 1);
+                        lateralOffset = Constant.SYSTEM_DISTANCE_SPREAD + random.Next(6);
+                        verticalOffset = random.Next(-Constant.SYSTEM_VARIABILITY_SPREAD, Constant.SYSTEM_VARIABILITY_SPREAD + 1);
                     }
                     break;
                 case Constant.GEN_SOUTH:
                     {
-                        lateralOffset = random.Next(-1, 1 + 1);
-                        verticalOffset = 5 + random.Next(6);
+                        lateralOffset = random.Next(-Constant.SYSTEM_VARIABILITY_SPREAD, Constant.SYSTEM_VARIABILITY_SPREAD + 1);
+                        verticalOffset = Constant.SYSTEM_DISTANCE_SPREAD + random.Next(6);
                     }
                     break;
                 case Constant.GEN_WEST:
                     {
-                        lateralOffset = -5 - random.Next(6);
-                        verticalOffset = random.Next(-1, 1 + 1);
+                        lateralOffset = -Constant.SYSTEM_DISTANCE_SPREAD - random.Next(6);
+                        verticalOffset = random.Next(-Constant.SYSTEM_VARIABILITY_SPREAD, Constant.SYSTEM_VARIABILITY_SPREAD + 1);
                     }
                     break;
                 default:
                     {
-                        lateralOffset = random.Next(-1, 1 + 1);
-                        verticalOffset = -5 - random.Next(6);
+                        lateralOffset = random.Next(-Constant.SYSTEM_VARIABILITY_SPREAD, Constant.SYSTEM_VARIABILITY_SPREAD + 1);
+                        verticalOffset = -Constant.SYSTEM_DISTANCE_SPREAD - random.Next(6);
                     }
                     break;
             }
@@ -212,7 +212,7 @@ namespace Startron
             int lastMajor = 0;
             int distance = 0;
 
-            int num = random.Next(12);
+            int num = random.Next(Constant.MAX_ENTITIES);
             system.entities = new Entity[num];
 
             for (int i = 0; i < num; i++)
@@ -226,46 +226,46 @@ namespace Startron
                 {
                     entityName = Text.GetText("rocks");
                     entityType = Constant.ENTITY_TYPE_ROCK;
-                    distance = random.Next(40, 60);
+                    distance = random.Next(Constant.MIN_ROCKS_DISTANCE, Constant.MAX_ROCKS_DISTANCE);
                 }
                 else if (rand < 70)
                 {
                     entityName = Text.GetText("material");
                     entityType = Constant.ENTITY_TYPE_MATERIAL;
-                    distance = random.Next(40, 100);
+                    distance = random.Next(Constant.MIN_ENTITY_DISTANCE, Constant.MAX_ENTITY_DISTANCE);
                 }
                 else if (rand < 80)
                 {
                     lastMinor++;
                     entityName = system.name + " " + Text.GetText("minor") + " " + lastMinor;
                     entityType = Constant.ENTITY_TYPE_MOON;
-                    distance = random.Next(30, 80);
+                    distance = random.Next(Constant.MIN_MOON_DISTANCE, Constant.MAX_MOON_DISTANCE);
                 }
                 else if (rand < 85)
                 {
                     lastMajor++;
                     entityName = system.name + " " + lastMajor;
                     entityType = Constant.ENTITY_TYPE_PLANET;
-                    distance = random.Next(40, 90);
+                    distance = random.Next(Constant.MIN_PLANET_DISTANCE, Constant.MAX_PLANET_DISTANCE);
                 }
                 else if (rand < 90)
                 {
                     lastMajor++;
                     entityName = system.name + " " + lastMajor;
                     entityType = Constant.ENTITY_TYPE_GAS_GIANT;
-                    distance = random.Next(40, 90);
+                    distance = random.Next(Constant.MIN_PLANET_DISTANCE, Constant.MAX_PLANET_DISTANCE);
                 }
                 else if (rand < 92)
                 {
                     entityName = GenerateVesselName();
                     entityType = Constant.ENTITY_TYPE_VESSEL;
-                    distance = random.Next(40, 100);
+                    distance = random.Next(Constant.MIN_ENTITY_DISTANCE, Constant.MAX_ENTITY_DISTANCE);
                 }
                 else if (rand < 94)
                 {
                     entityName = GenerateStationName(system);
                     entityType = Constant.ENTITY_TYPE_STATION;
-                    distance = random.Next(80, 110);
+                    distance = random.Next(Constant.MIN_STATION_DISTANCE, Constant.MAX_STATION_DISTANCE);
                 }
 
                 system.entities[i] = new Entity(entityName, entityType, distance, random.Next(360));
@@ -294,9 +294,9 @@ namespace Startron
         /// </summary>
         private static void GenerateRocksMap(Entity entity)
         {
-            for (int mapX = 0; mapX < 64; mapX++)
+            for (int mapX = 0; mapX < Constant.MAP_ROCKS_WIDTH; mapX++)
             {
-                for (int mapY = 0; mapY < 32; mapY++)
+                for (int mapY = 0; mapY < Constant.MAP_ROCKS_HEIGHT; mapY++)
                 {
                     if (random.Next(25) == 0)
                     {
@@ -313,7 +313,7 @@ namespace Startron
         private static void GenerateMoonMap(Entity entity)
         {
             int moonX = 32;
-            int moonY = 16;
+            int moonY = Constant.HALF_MAP_MOON_HEIGHT;
 
             for (int i = 0; i < 360; i++)
             {
@@ -326,7 +326,7 @@ namespace Startron
                 }
             }
 
-            moonX = 64 + moonX; // 96
+            moonX = Constant.HALF_MAP_MOON_WIDTH + moonX; // 96
 
             for (int i = 0; i < 360; i++)
             {
@@ -349,7 +349,7 @@ namespace Startron
         private static void GeneratePlanetMap(Entity entity)
         {
             int planetX = 64;
-            int planetY = 32;
+            int planetY = Constant.HALF_MAP_PLANET_HEIGHT;
 
             for (int i = 0; i < 360; i++)
             {
@@ -362,7 +362,7 @@ namespace Startron
                 }
             }
 
-            planetX = 128 + planetX; // 192
+            planetX = Constant.HALF_MAP_PLANET_WIDTH + planetX; // 192
 
             for (int i = 0; i < 360; i++)
             {
@@ -384,9 +384,9 @@ namespace Startron
         /// </summary>
         private static void GenerateStationMap(Entity entity)
         {
-            for (int mapX = 0; mapX < 32; mapX++)
+            for (int mapX = 0; mapX < Constant.MAP_STATION_WIDTH; mapX++)
             {
-                for (int mapY = 0; mapY < 16; mapY++)
+                for (int mapY = 0; mapY < Constant.MAP_STATION_HEIGHT; mapY++)
                 {
                     if (random.Next(3) == 0)
                     {

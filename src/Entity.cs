@@ -30,16 +30,16 @@ namespace Startron
             switch (type)
             {
                 case Constant.ENTITY_TYPE_ROCK:
-                    map = new byte[64, 32];
+                    map = new byte[Constant.MAP_ROCKS_WIDTH, Constant.MAP_ROCKS_HEIGHT];
                     break;
                 case Constant.ENTITY_TYPE_MOON:
-                    map = new byte[128, 32];
+                    map = new byte[Constant.MAP_MOON_WIDTH, Constant.MAP_MOON_HEIGHT];
                     break;
                 case Constant.ENTITY_TYPE_PLANET:
-                    map = new byte[256, 64];
+                    map = new byte[Constant.MAP_PLANET_WIDTH, Constant.MAP_PLANET_HEIGHT];
                     break;
                 case Constant.ENTITY_TYPE_STATION:
-                    map = new byte[32, 16];
+                    map = new byte[Constant.MAP_STATION_WIDTH, Constant.MAP_STATION_HEIGHT];
                     break;
             }
         }

@@ -39,7 +39,7 @@ namespace Startron
 
             // time processing
             long now = SystemUtil.GetMillis();
-            if (now >= lastUpdate + 30)
+            if (now >= lastUpdate + Constant.MENU_STAR_SPEED)
             {
                 GameState.menuStarsX++;
                 lastUpdate = now;

@@ -19,9 +19,9 @@ namespace Startron
         /// </summary>
         static void Main(string[] arguments) 
         {
-            ConsoleUtil.SetupConsole(Text.GetText("title"), 120, 60, 400, 40);
+            ConsoleUtil.SetupConsole(Text.GetText("title"), Constant.SCREEN_WIDTH, Constant.SCREEN_HEIGHT, Constant.SCREEN_X, Constant.SCREEN_Y);
 
-            game = new Game(120, 60);
+            game = new Game(Constant.SCREEN_WIDTH, Constant.SCREEN_HEIGHT);
             input = new Input();
 
             Task taskInput = new Task(() => {
@@ -29,7 +29,7 @@ namespace Startron
             });
             taskInput.Start();
 
-            DrawApi.CreateScreen(120, 60);
+            DrawApi.CreateScreen(Constant.SCREEN_WIDTH, Constant.SCREEN_HEIGHT);
 
             while (mode != Constant.MODE_QUIT)
             {

@@ -92,7 +92,7 @@ namespace Startron
                         entity.y = (int)((-Math.Cos(entity.angle * Constant.DEG_TO_RAD) * Constant.ASPECT_RATIO) * entity.distance);
                     }
 
-                    if (GameState.systemPosX >= (GameState.systems[GameState.inSystem].entities[GameState.inEntity].x - 5) && GameState.systemPosX <= (GameState.systems[GameState.inSystem].entities[GameState.inEntity].x + 5) && GameState.systemPosY >= (GameState.systems[GameState.inSystem].entities[GameState.inEntity].y - 5) && GameState.systemPosY <= (GameState.systems[GameState.inSystem].entities[GameState.inEntity].y + 5))
+                    if (GameState.systemPosX >= (GameState.systems[GameState.inSystem].entities[GameState.inEntity].x - Constant.IN_RANGE_DISTANCE) && GameState.systemPosX <= (GameState.systems[GameState.inSystem].entities[GameState.inEntity].x + Constant.IN_RANGE_DISTANCE) && GameState.systemPosY >= (GameState.systems[GameState.inSystem].entities[GameState.inEntity].y - Constant.IN_RANGE_DISTANCE) && GameState.systemPosY <= (GameState.systems[GameState.inSystem].entities[GameState.inEntity].y + Constant.IN_RANGE_DISTANCE))
                     {
                         switch (GameState.systems[GameState.inSystem].entities[GameState.inEntity].type)
                         {
@@ -142,15 +142,15 @@ namespace Startron
             {
                 case Constant.ENTITY_TYPE_MOON:
                 {
-                    return 3;
+                    return Constant.MOON_RADIUS;
                 }
                 case Constant.ENTITY_TYPE_PLANET:
                 {
-                    return 4;
+                    return Constant.PLANET_RADIUS;
                 }
                 case Constant.ENTITY_TYPE_GAS_GIANT:
                 {
-                    return 5;
+                    return Constant.GAS_GIANT_RADIUS;
                 }
                 case Constant.ENTITY_TYPE_VESSEL:
                 {

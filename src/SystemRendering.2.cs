@@ -39,45 +39,45 @@ namespace Startron {
       switch (GameState.systems[GameState.inSystem].type) {
         case Constant.SYS_RED_SUN:
         default: {
-          DrawApi.DrawCircle(Colour.RED, Colour.RED, x, y, 10, '█');
+          DrawApi.DrawCircle(Colour.RED, Colour.RED, x, y, Constant.RED_SUN_RADIUS, '█');
           break;
         }
         case Constant.SYS_YELLOW_SUN: {
-          DrawApi.DrawCircle(Colour.GOLD, Colour.GOLD, x, y, 5, '█');
+          DrawApi.DrawCircle(Colour.GOLD, Colour.GOLD, x, y, Constant.YELLOW_SUN_RADIUS, '█');
           break;
         }
         case Constant.SYS_BLUE_SUN: {
-          DrawApi.DrawCircle(Colour.TEAL, Colour.TEAL, x, y, 9, '█');
+          DrawApi.DrawCircle(Colour.TEAL, Colour.TEAL, x, y, Constant.BLUE_SUN_RADIUS, '█');
           break;
         }
         case Constant.SYS_WHITE_SUN: {
-          DrawApi.DrawCircle(Colour.WHITE, Colour.WHITE, x, y, 5, '█');
+          DrawApi.DrawCircle(Colour.WHITE, Colour.WHITE, x, y, Constant.WHITE_SUN_RADIUS, '█');
           break;
         }
         case Constant.SYS_BROWN_SUN: {
-          DrawApi.DrawCircle(Colour.BEIGE, Colour.BEIGE, x, y, 3, '█');
+          DrawApi.DrawCircle(Colour.BEIGE, Colour.BEIGE, x, y, Constant.BROWN_SUN_RADIUS, '█');
           break;
         }
         case Constant.SYS_BINARY: {
-          DrawApi.DrawCircle(Colour.GOLD, Colour.GOLD, x - 3, y - 3, 5, '█');
-		  DrawApi.DrawCircle(Colour.GOLD, Colour.GOLD, x + 3, y + 3, 5, '█');
+          DrawApi.DrawCircle(Colour.GOLD, Colour.GOLD, x - 3, y - 3, Constant.BINARY_SUN_RADIUS, '█');
+		  DrawApi.DrawCircle(Colour.GOLD, Colour.GOLD, x + 3, y + 3, Constant.BINARY_SUN_RADIUS, '█');
           break;
         }
 		case Constant.SYS_NEUTRON: {
-          DrawApi.DrawCircle(Colour.WHITE, Colour.WHITE, x, y, 3, '█');
+          DrawApi.DrawCircle(Colour.WHITE, Colour.WHITE, x, y, Constant.NEUTRON_STAR_RADIUS, '█');
 		  break;
 		}
 		case Constant.SYS_NEBULA: {
-		  DrawApi.DrawNebula(x, y, 100, 2, 0.1f * (GameState.inSystem % 10));
+		  DrawApi.DrawNebula(x, y, Constant.NEBULA_RADIUS, 2, 0.1f * (GameState.inSystem % 10));
 		  break;
 		}
 		case Constant.SYS_BLACK_HOLE: {
-		  DrawApi.DrawCircle(Colour.DARK_GREY, Colour.DARK_GREY, x, y, 10, '≡');
+		  DrawApi.DrawCircle(Colour.DARK_GREY, Colour.DARK_GREY, x, y, Constant.BLACK_HOLE_RADIUS, '≡');
           DrawApi.DrawCircle(Colour.BLACK, Colour.BLACK, x, y, 9, '█');
           break;
         }
 		case Constant.SYS_WORM_HOLE: {
-		  DrawApi.DrawWormHole(x, y, 10, 2, 0.1f * (GameState.inSystem % 10));
+		  DrawApi.DrawWormHole(x, y, Constant.WORM_HOLE_RADIUS, 2, 0.1f * (GameState.inSystem % 10));
           break;
         }
       }
