@@ -52,7 +52,7 @@ namespace Startron
                             finalY -= GameState.screenHeight;
                         }
 
-                        DrawApi.DrawCharacter(stars[x, y] == 1 ? Colour.WHITE : stars[x, y] == 2 ? Colour.LIGHT_GREY : Colour.DARK_GREY, 0, '.', finalX, finalY);
+                        DrawApi.DrawCharacter(stars[x, y] == 1 ? Colour.WHITE : stars[x, y] == 2 ? Colour.LIGHT_GREY : Colour.DARK_GREY, Colour.BLACK, '.', finalX, finalY);
                     }
                 }
             }
@@ -154,7 +154,7 @@ namespace Startron
         /// </summary>
         private static void DrawEntities()
         {
-            DrawApi.DrawCharacter(15, '▲', GameState.midScreenX, GameState.midScreenY);
+            DrawApi.DrawCharacter(Colour.WHITE, '▲', GameState.midScreenX, GameState.midScreenY);
         }
 
         /// <summary>
@@ -164,7 +164,7 @@ namespace Startron
         {
             DrawApi.DrawText(GameState.systems[GameState.inSystem].entities[GameState.inEntity].name, 0, 0);
 
-            DrawApi.DrawBox(6, 0, GameState.screenHeight - 9, 16, GameState.screenHeight);
+            DrawApi.DrawBox(Colour.GOLD, 0, GameState.screenHeight - 9, 16, GameState.screenHeight);
 
             DrawApi.DrawText(Text.GetText("zoomOut"), 1, GameState.screenHeight - 6, 5);
             DrawApi.DrawText(Text.GetText("music"), 1, GameState.screenHeight - 4, 7);

@@ -30,7 +30,7 @@ namespace Startron
             {
                 for (short y = 0; y < GameState.screenHeight; y++)
                 {
-                    if (path[x, y] == 1)
+                    if (path[x, y] == Constant.DRAW_TILE_VISIBLE)
                     {
                         int finalX = x - GameState.cosmosPosX;
                         int finalY = y - GameState.cosmosPosY;
@@ -55,7 +55,7 @@ namespace Startron
                             finalY -= GameState.screenHeight;
                         }
 
-                        DrawApi.DrawCharacter(8, 0, Constant.PATH_CHAR, finalX, finalY);
+                        DrawApi.DrawCharacter(Colour.DARK_GREY, Colour.BLACK, Constant.PATH_CHAR, finalX, finalY);
                     }
                 }
             }
@@ -122,7 +122,7 @@ namespace Startron
                         break;
                 }
 
-                DrawApi.DrawCharacter(color, 0, character, finalX, finalY);
+                DrawApi.DrawCharacter(color, Colour.BLACK, character, finalX, finalY);
             }
         }
 
@@ -131,7 +131,7 @@ namespace Startron
         /// </summary>
         private static void DrawPlayer()
         {
-            DrawApi.DrawCharacter(15, Constant.PLAYER_CHAR, (int)GameState.midScreenX, (int)GameState.midScreenY);
+            DrawApi.DrawCharacter(Colour.WHITE, Constant.PLAYER_CHAR, GameState.midScreenX, GameState.midScreenY);
         }
 
         /// <summary>
@@ -141,7 +141,7 @@ namespace Startron
         {
             DrawApi.DrawText(Text.GetText("title"), 0, 0);
 
-            DrawApi.DrawBox(7, 0, GameState.screenHeight - 10, 16, GameState.screenHeight);
+            DrawApi.DrawBox(Colour.LIGHT_GREY, 0, GameState.screenHeight - 10, 16, GameState.screenHeight);
 
             DrawApi.DrawText(Text.GetText("pan"), 1, GameState.screenHeight - 7, 8);
             DrawApi.DrawText(Text.GetText("zoomOut"), 1, GameState.screenHeight - 5, 5);

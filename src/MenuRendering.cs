@@ -39,7 +39,7 @@ namespace Startron
                             finalX -= GameState.screenWidth;
                         }
 
-                        DrawApi.DrawCharacter(stars[x, y] == 1 ? Colour.WHITE : stars[x, y] == 2 ? Colour.LIGHT_GREY : Colour.DARK_GREY, 0, Constant.STAR_CHAR, finalX, y);
+                        DrawApi.DrawCharacter(stars[x, y] == 1 ? Colour.WHITE : stars[x, y] == 2 ? Colour.LIGHT_GREY : Colour.DARK_GREY, Colour.BLACK, Constant.STAR_CHAR, finalX, y);
                     }
                 }
             }
@@ -51,20 +51,20 @@ namespace Startron
         private static void DrawMenu()
         {
             // Top border
-            DrawApi.DrawBox(10, GameState.midScreenX - 20, 10, GameState.midScreenX + 20, 10);
+            DrawApi.DrawBox(Colour.MINT, GameState.midScreenX - 20, 10, GameState.midScreenX + 20, 10);
 
             // Header
-            DrawApi.DrawLifted(Text.GetText("title"), 5, GameState.midScreenX, 13);
+            DrawApi.DrawLifted(Text.GetText("title"), Colour.PURPLE, GameState.midScreenX, 13);
 
             // Menu
-            DrawApi.DrawLifted(Text.GetText("play"), 3, GameState.midScreenX, 19);
-            DrawApi.DrawLifted(Text.GetText("generate"), 3, GameState.midScreenX, 23);
+            DrawApi.DrawLifted(Text.GetText("play"), Colour.TURQUOISE, GameState.midScreenX, 19);
+            DrawApi.DrawLifted(Text.GetText("generate"), Colour.TURQUOISE, GameState.midScreenX, 23);
 
             // Footer
-            DrawApi.DrawLifted(Text.GetText("credits"), 3, GameState.midScreenX, GameState.screenHeight - 13);
+            DrawApi.DrawLifted(Text.GetText("credits"), Colour.TURQUOISE, GameState.midScreenX, GameState.screenHeight - 13);
 
             // Bottom border
-            DrawApi.DrawBox(10, GameState.midScreenX - 20, GameState.screenHeight - 10, GameState.midScreenX + 20, GameState.screenHeight - 10);
+            DrawApi.DrawBox(Colour.MINT, GameState.midScreenX - 20, GameState.screenHeight - 10, GameState.midScreenX + 20, GameState.screenHeight - 10);
         }
     }
 }

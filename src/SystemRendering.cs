@@ -92,7 +92,7 @@ namespace Startron
                             finalY -= GameState.screenHeight;
                         }
 
-                        DrawApi.DrawCharacter(stars[x, y] == 1 ? Colour.WHITE : stars[x, y] == 2 ? Colour.LIGHT_GREY : Colour.DARK_GREY, 0, Constant.STAR_CHAR, finalX, finalY);
+                        DrawApi.DrawCharacter(stars[x, y] == 1 ? Colour.WHITE : stars[x, y] == 2 ? Colour.LIGHT_GREY : Colour.DARK_GREY, Colour.BLACK, Constant.STAR_CHAR, finalX, finalY);
                     }
                 }
             }
@@ -103,7 +103,7 @@ namespace Startron
         /// </summary>
         private static void DrawEntities()
         {
-            DrawApi.DrawCharacter(8, Constant.SYMBOL_SYSTEM_STAR, (int)GameState.midScreenX - GameState.systemPosX, (int)GameState.midScreenY - GameState.systemPosY);
+            DrawApi.DrawCharacter(Colour.DARK_GREY, Constant.SYMBOL_SYSTEM_STAR, GameState.midScreenX - GameState.systemPosX, GameState.midScreenY - GameState.systemPosY);
 
             foreach (Entity entity in GameState.systems[GameState.inSystem].entities)
             {
