@@ -83,9 +83,9 @@ namespace Startron {
 
     private static void DrawUi() {
       DrawApi.DrawBox(Colour.GOLD, 0, GameState.screenHeight - 9, 16, GameState.screenHeight);
-      DrawApi.DrawText(Text.GetText("zoomIn"), 1, GameState.screenHeight - 8, (short) 5);
-      DrawApi.DrawText(Text.GetText("music"), 1, GameState.screenHeight - 4, (short) 7);
-      DrawApi.DrawText(Text.GetText("quit"), 1, GameState.screenHeight - 2, (short) 0);
+      DrawApi.DrawText(Text.GetText("zoomIn"), 1, GameState.screenHeight - 8, 5);
+      DrawApi.DrawText(Text.GetText("music"), 1, GameState.screenHeight - 4, 7);
+      DrawApi.DrawText(Text.GetText("quit"), 1, GameState.screenHeight - 2, 0);
       DrawApi.DrawBox(Colour.BLUE, 18, GameState.screenHeight - 3, 34, GameState.screenHeight);
       DrawApi.DrawText(Text.GetText("pan"), 19, GameState.screenHeight - 2);
     }

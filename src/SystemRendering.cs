@@ -50,7 +50,7 @@ namespace Startron
                 height *= 2;
                 height += GameState.screenHeight * 2;
 
-                stars = GameUtil.GenerateStarField((short)width, (short)height);
+                stars = GameUtil.GenerateStarField(width, height);
             }
             else
             {
