@@ -66,10 +66,10 @@ namespace Startron {
 		}
 		
         [DllImport("user32.dll")]
-        static extern int DeleteMenu(IntPtr consoleHandle, int position, int flags);
+        static extern int DeleteMenu(IntPtr menuHandle, int position, int flags);
         
 		[DllImport("user32.dll")]
-		static extern IntPtr GetSystemMenu(IntPtr consoleHandle, bool error);
+		static extern IntPtr GetSystemMenu(IntPtr consoleHandle, bool revert);
 		
 		[DllImport("kernel32.dll", ExactSpelling=true)] 
 		static extern IntPtr GetConsoleWindow();
@@ -128,13 +128,13 @@ namespace Startron {
 		}
 		
         public static void RenderScreen(ColouredChar[,] screen) {
-        	for (int I = 0; I < bufferedChars.Length; I++) {
-        		short x = (short) (I % screenWidth);
-			    short y = (short) (I / screenWidth);
-			    short colourMask1 = screen[x,y].FrontColour;
-			    short colourMask2 = (short) (screen[x,y].BackColour << 4);
-			    bufferedChars[I].Attributes = (short)(colourMask1 | colourMask2);
-			    bufferedChars[I].Char.UnicodeChar = screen[x,y].Character;
+        	for (int i = 0; i < bufferedChars.Length; i++) {
+        		short x = (short) (i % screenWidth);
+			    short y = (short) (i / screenWidth);
+			    short frontMask = screen[x,y].FrontColour;
+			    short backMask = (short) (screen[x,y].BackColour << 4);
+			    bufferedChars[i].Attributes = (short)(frontMask | backMask);
+			    bufferedChars[i].Char.UnicodeChar = screen[x,y].Character;
 		    }
 			WriteConsoleOutputW(fileHandle, bufferedChars, screenMax, screenMin, ref writeRegion);
 		}

@@ -34,8 +34,8 @@ namespace Startron {
   	}
 
     private static void DrawSystems() {
-    	for (int A = 0; A < GameState.systemCount; A++) {
-            System system = GameState.systems[A];
+    	for (int a = 0; a < GameState.systemCount; a++) {
+            System system = GameState.systems[a];
             int systemX = (system.x - GameState.cosmosPosX) * 4 + GameState.midScreenX;
             int systemY = (system.y - GameState.cosmosPosY) * 2 + GameState.midScreenY;
             if (system.n > -1) {

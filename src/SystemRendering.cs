@@ -234,19 +234,19 @@ namespace Startron
                     }
                 }
 
-                byte one = primColour;
-                byte two = primColour;
+                byte padColour = primColour;
+                byte symbolColour = primColour;
 
                 if (Constant.ENTITY_TYPE_VESSEL == entity.type && GameState.inEntity == Array.IndexOf(GameState.systems[GameState.inSystem].entities, entity))
                 {
-                    one = 12;
-                    two = 12;
+                    padColour = 12;
+                    symbolColour = 12;
                 }
 
                 int row = GameState.screenHeight - 8 - Array.IndexOf(GameState.systems[GameState.inSystem].entities, entity) * 2;
 
-                DrawApi.DrawTextAlt("  ", secondColour, one, GameState.screenWidth - 13, row);
-                DrawApi.DrawTextAlt(" " + symbol, secondColour, two, GameState.screenWidth - 12, row);
+                DrawApi.DrawTextAlt("  ", secondColour, padColour, GameState.screenWidth - 13, row);
+                DrawApi.DrawTextAlt(" " + symbol, secondColour, symbolColour, GameState.screenWidth - 12, row);
 
                 DrawApi.DrawText(entity.name, GameState.screenWidth - 12, row + 1);
             }
