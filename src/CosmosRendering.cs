@@ -1,198 +1,93 @@
-using System;
+namespace Startron {
+	class CosmosRendering {
+		private static readonly byte[,] stars = GameUtil.GenerateStarField(GameState.screenWidth, GameState.screenHeight);
+		
+    public static void Draw() {
+      DrawStars();
+      DrawSystems();
+      DrawEntities();
+      DrawUi();
+    }
 
-namespace Startron
-{
-    /// <summary>
-    /// CosmosRendering class.
-    /// </summary>
-    class CosmosRenderingOld
-    {
-        // Generated once on load
-        private static readonly byte[,] path = GeneratePath();
+    private static void DrawStars() {
+    	for (short i = 0; i < GameState.screenWidth; i++) {
+    		for (short j = 0; j < GameState.screenHeight; j++) {
+    			if (stars[i,j] > 0) {
+    				int drawX = i - GameState.cosmosPosX;
+    				int drawY = j - GameState.cosmosPosY;
+    				while (drawX < 0) {
+    					drawX += GameState.screenWidth;
+    				}
+    				while (drawX >= GameState.screenWidth) {
+    					drawX -= GameState.screenWidth;
+    				}
+    				while (drawY < 0) {
+    					drawY += GameState.screenHeight;
+    				}
+    				while (drawY >= GameState.screenHeight) {
+    					drawY -= GameState.screenHeight;
+    				}
+    				DrawApi.DrawCharacter(stars[i,j] == 1 ? Colour.WHITE : stars[i,j] == 2 ? Colour.LIGHT_GREY : Colour.DARK_GREY, Colour.BLACK, '.', drawX, drawY); 
+    			}
+    		}
+    	}
+  	}
 
-        /// <summary>
-        /// Draws all cosmos information to the console.
-        /// </summary>
-        public static void Draw()
-        {
-            DrawPath();
-            DrawSystems();
-            DrawPlayer();
-            DrawUi();
+    private static void DrawSystems() {
+    	for (int a = 0; a < GameState.systemCount; a++) {
+            System system = GameState.systems[a];
+            int systemX = (system.x - GameState.cosmosPosX) * 4 + GameState.midScreenX;
+            int systemY = (system.y - GameState.cosmosPosY) * 2 + GameState.midScreenY;
+            if (system.n > -1) {
+                int otherX = (GameState.systems[system.n].x - GameState.cosmosPosX) * 4 + GameState.midScreenX;
+                int otherY = (GameState.systems[system.n].y - GameState.cosmosPosY) * 2 + GameState.midScreenY;
+                DrawApi.DrawLine(Colour.DARK_GREY, systemX, systemY, otherX, otherY);
+            }
+            if (system.s > -1) {
+                int otherX = (GameState.systems[system.s].x - GameState.cosmosPosX) * 4 + GameState.midScreenX;
+                int otherY = (GameState.systems[system.s].y - GameState.cosmosPosY) * 2 + GameState.midScreenY;
+                DrawApi.DrawLine(Colour.DARK_GREY, systemX, systemY, otherX, otherY);
+            }
+            if (system.e > -1) {
+                int otherX = (GameState.systems[system.e].x - GameState.cosmosPosX) * 4 + GameState.midScreenX;
+                int otherY = (GameState.systems[system.e].y - GameState.cosmosPosY) * 2 + GameState.midScreenY;
+                DrawApi.DrawLine(Colour.DARK_GREY, systemX, systemY, otherX, otherY);
+            }
+            if (system.w > -1) {
+                int otherX = (GameState.systems[system.w].x - GameState.cosmosPosX) * 4 + GameState.midScreenX;
+                int otherY = (GameState.systems[system.w].y - GameState.cosmosPosY) * 2 + GameState.midScreenY;
+                DrawApi.DrawLine(Colour.DARK_GREY, systemX, systemY, otherX, otherY);
+            }
         }
-
-        /// <summary>
-        /// Draws the path.
-        /// </summary>
-        private static void DrawPath()
-        {
-            for (short x = 0; x < GameState.screenWidth; x++)
-            {
-                for (short y = 0; y < GameState.screenHeight; y++)
-                {
-                    if (path[x, y] == Constant.DRAW_TILE_VISIBLE)
-                    {
-                        int finalX = x - GameState.cosmosPosX;
-                        int finalY = y - GameState.cosmosPosY;
-
-                        while (finalX < 0)
-                        {
-                            finalX += GameState.screenWidth;
-                        }
-
-                        while (finalX >= GameState.screenWidth)
-                        {
-                            finalX -= GameState.screenWidth;
-                        }
-
-                        while (finalY < 0)
-                        {
-                            finalY += GameState.screenHeight;
-                        }
-
-                        while (finalY >= GameState.screenHeight)
-                        {
-                            finalY -= GameState.screenHeight;
-                        }
-
-                        DrawApi.DrawCharacter(Colour.DARK_GREY, Colour.BLACK, Constant.PATH_CHAR, finalX, finalY);
-                    }
+        for (int a = 0; a < GameState.systemCount; a++) {
+            System system = GameState.systems[a];
+            int systemX = (system.x - GameState.cosmosPosX) * 4 + GameState.midScreenX;
+            int systemY = (system.y - GameState.cosmosPosY) * 2 + GameState.midScreenY;
+            if (a == GameState.inSystem) {
+                if (systemX != GameState.midScreenX || systemY != GameState.midScreenY) {
+                   DrawApi.DrawLine(Colour.MINT, GameState.midScreenX, GameState.midScreenY, systemX, systemY);
                 }
             }
-        }
-
-        /// <summary>
-        /// Draws systems.
-        /// </summary>
-        private static void DrawSystems()
-        {
-            foreach (System system in GameState.systems)
-            {
-                int finalX = system.x - GameState.cosmosPosX;
-                int finalY = system.y - GameState.cosmosPosY;
-
-                finalX += GameState.screenWidth / 2;
-                finalY += GameState.screenHeight / 2;
-
-                byte color = 8;
-                char character = Constant.SYMBOL_SYSTEM_EMPTY;
-
-                switch (system.type)
-                {
-                    case Constant.SYSTEM_TYPE_EMPTY:
-                        break;
-                    case Constant.SYSTEM_TYPE_COLLAPSED_PSI:
-                        color = 5;
-                        character = Constant.SYMBOL_SYSTEM_COLLAPSED_PSI;
-                        break;
-                    case Constant.SYSTEM_TYPE_FIRE:
-                        color = 4;
-                        character = Constant.SYMBOL_SYSTEM_FIRE;
-                        break;
-                    case Constant.SYSTEM_TYPE_HOSTILE:
-                        color = 1;
-                        character = Constant.SYMBOL_SYSTEM_HOSTILE;
-                        break;
-                    case Constant.SYSTEM_TYPE_MACHINE:
-                        color = 3;
-                        character = Constant.SYMBOL_SYSTEM_MACHINE;
-                        break;
-                    case Constant.SYSTEM_TYPE_MARSHLAND:
-                        color = 2;
-                        character = Constant.SYMBOL_SYSTEM_MARSHLAND;
-                        break;
-                    case Constant.SYSTEM_TYPE_MISC:
-                        color = 7;
-                        character = Constant.SYMBOL_SYSTEM_MISC;
-                        break;
-                    case Constant.SYSTEM_TYPE_OCEAN:
-                        color = 1;
-                        character = Constant.SYMBOL_SYSTEM_OCEAN;
-                        break;
-                    case Constant.SYSTEM_TYPE_OUTPOST:
-                        character = Constant.SYMBOL_SYSTEM_OUTPOST;
-                        break;
-                    case Constant.SYSTEM_TYPE_PSI:
-                        color = 5;
-                        character = Constant.SYMBOL_SYSTEM_PSI;
-                        break;
-                    case Constant.SYSTEM_TYPE_STAR:
-                        color = 6;
-                        character = Constant.SYMBOL_SYSTEM_STAR;
-                        break;
-                }
-
-                DrawApi.DrawCharacter(color, Colour.BLACK, character, finalX, finalY);
+            char character;
+            Constant.SYSTEM_CHARACTERS.TryGetValue(system.type, out character);
+            DrawApi.DrawCharacter(Colour.WHITE, Colour.BLACK, character, systemX, systemY);
+            if (a == GameState.inSystem) {
+                DrawApi.DrawText(system.name, systemX + 1, systemY + 1);
             }
-        }
-
-        /// <summary>
-        /// Draws player.
-        /// </summary>
-        private static void DrawPlayer()
-        {
-            DrawApi.DrawCharacter(Colour.WHITE, Constant.PLAYER_CHAR, GameState.midScreenX, GameState.midScreenY);
-        }
-
-        /// <summary>
-        /// Draws ui.
-        /// </summary>
-        private static void DrawUi()
-        {
-            DrawApi.DrawText(Text.GetText("title"), 0, 0);
-
-            DrawApi.DrawBox(Colour.LIGHT_GREY, 0, GameState.screenHeight - 10, 16, GameState.screenHeight);
-
-            DrawApi.DrawText(Text.GetText("pan"), 1, GameState.screenHeight - 7, 8);
-            DrawApi.DrawText(Text.GetText("zoomOut"), 1, GameState.screenHeight - 5, 5);
-            DrawApi.DrawText(Text.GetText("music"), 1, GameState.screenHeight - 3, 7);
-            DrawApi.DrawText(Text.GetText("quit"), 1, GameState.screenHeight - 1, 0);
-        }
-
-        /// <summary>
-        /// Generates a path.
-        /// </summary>
-        private static byte[,] GeneratePath()
-        {
-            byte[,] path = new byte[GameState.screenWidth, GameState.screenHeight];
-
-            foreach (System system1 in GameState.systems)
-            {
-                int x1 = system1.x;
-                int y1 = system1.y;
-
-                if (system1.n > -1)
-                {
-                    System system2 = GameState.systems[system1.n];
-
-                    int x2 = system2.x;
-                    int y2 = system2.y;
-
-                    path = GenerateSmoothLine(path, x1, y1, x2, y2);
-                }
-            }
-
-            return path;
-        }
-
-        /// <summary>
-        /// Generates a smooth line.
-        /// </summary>
-        private static byte[,] GenerateSmoothLine(byte[,] path, int a, int b, int x, int y)
-        {
-            a += GameState.screenWidth / 2;
-            b += GameState.screenHeight / 2;
-            x += GameState.screenWidth / 2;
-            y += GameState.screenHeight / 2;
-
-            float distance = (float)Math.Sqrt(Math.Pow(a - x, 2) + Math.Pow(b - y, 2));
-            
-            for (int i = 0; i < distance; i++)
-            {
-                path[a + (int)((x - a) * (i / distance)), b + (int)((y - b) * (i / distance))] = Constant.DRAW_TILE_VISIBLE;
-            }
-
-            return path;
         }
     }
+
+    private static void DrawEntities() {
+      DrawApi.DrawCharacter(Colour.WHITE, Colour.BLACK, '▲', GameState.midScreenX, GameState.midScreenY);
+    }
+
+    private static void DrawUi() {
+      DrawApi.DrawBox(Colour.GOLD, 0, GameState.screenHeight - 9, 16, GameState.screenHeight);
+      DrawApi.DrawText(Text.GetText("zoomIn"), 1, GameState.screenHeight - 8, 5);
+      DrawApi.DrawText(Text.GetText("music"), 1, GameState.screenHeight - 4, 7);
+      DrawApi.DrawText(Text.GetText("quit"), 1, GameState.screenHeight - 2, 0);
+      DrawApi.DrawBox(Colour.BLUE, 18, GameState.screenHeight - 3, 34, GameState.screenHeight);
+      DrawApi.DrawText(Text.GetText("pan"), 19, GameState.screenHeight - 2);
+    }
+  }
 }
