@@ -113,19 +113,6 @@ namespace Startron
             {
                 case Constant.ENTITY_TYPE_ROCK:
                 case Constant.ENTITY_TYPE_STATION:
-                {
-                    for (int mapX = 0; mapX < mapSizeX; mapX++)
-                    {
-                        for (int mapY = 0; mapY < mapSizeY; mapY++)
-                        {
-                            int finalX = 0 - GameState.bodyPosX + GameState.midScreenX - mapSizeXDiv2;
-                            int finalY = 0 - GameState.bodyPosY + GameState.midScreenY - mapSizeYDiv2;
-
-                            DrawApi.DrawTile(GameState.systems[GameState.inSystem].entities[GameState.inEntity].map[mapX, mapY], finalX + mapX, finalY + mapY);
-                        }
-                    }
-                    break;
-                }
                 case Constant.ENTITY_TYPE_MOON:
                 case Constant.ENTITY_TYPE_PLANET:
                 {
